@@ -1,0 +1,9 @@
+using MetroFramework.Controls;
+using MetroFramework.Forms;
+
+namespace miritec
+{
+    class frmAbout
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace miritec
+{
+    class GridViewRow
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace miritec.utils
+{
+    class socket
+    {
+    }
+}
