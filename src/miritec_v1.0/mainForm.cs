@@ -325,7 +325,10 @@ namespace miritec
                 if (Uri.TryCreate(gridIplist.CurrentRow.Cells[3].Value.ToString(), UriKind.Absolute, out link)
                     && link.Scheme == Uri.UriSchemeHttp)
                 {
-                    Process.Start(link.AbsoluteUri);
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                        Process.Start("xdg-open", link.AbsoluteUri);
+                    else
+                        Process.Start(link.AbsoluteUri);
                 }
             }
             catch (Exception ex)
