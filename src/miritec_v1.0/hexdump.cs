@@ -30,7 +30,7 @@ namespace miritec
                 + bytesPerLine           // - 右则打印的字符          
                 + Environment.NewLine.Length; // - 换行符            
 
-            char[] line = (new String(' ', lineLength - 2) + Environment.NewLine).ToCharArray();
+            char[] line = (new String(' ', lineLength - Environment.NewLine.Length) + Environment.NewLine).ToCharArray();
             int expectedLines = (bytesLength + bytesPerLine - 1) / bytesPerLine;
             StringBuilder result = new StringBuilder(expectedLines * lineLength);
 
