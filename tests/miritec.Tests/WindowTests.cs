@@ -108,7 +108,7 @@ namespace miritec.Tests
                 device.StandardOutput.ReadLine();
                 FindDevices("127.0.0.1", "127.0.0.3");
 
-                var row = Assert.Single(WaitFor(() => Rows().Any() ? Rows() : null));
+                var row = Assert.Single(WaitFor(() => Rows().Any(r => r[0] == "127.0.0.2") ? Rows() : null));
                 Assert.Equal(new[] { "127.0.0.2", "VLZ-8", "1.4", "http://127.0.0.2/html" }, row);
                 Assert.False(OnWindow(() => Control<DataGridView>("gridIplist").Columns[3].Visible));
             }
