@@ -15,11 +15,5 @@ namespace MetroFramework.Forms
                 TextRenderer.DrawText(e.Graphics, Text, titleFont, new Point(20, 20), ForeColor);
             }
         }
-
-        protected override void OnTextChanged(System.EventArgs e)
-        {
-            base.OnTextChanged(e);
-            Invalidate();
-        }
     }
 }
