@@ -43,7 +43,7 @@ namespace miritec.adapter
             cmd.Connection = conn;
             conn.Open();
 
-            SQLiteDataReader reader = cmd.ExecuteReader();
+            SQLiteDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
             return reader;
         }
 
@@ -51,12 +51,14 @@ namespace miritec.adapter
         {
             try
             {
-                SQLiteConnection conn = new SQLiteConnection(cStr);
-                SQLiteCommand cmd = new SQLiteCommand();
-                cmd.CommandText = sql;
-                cmd.Connection = conn;
-                conn.Open();
-                return Convert.ToInt16(cmd.ExecuteScalar());
+                using (SQLiteConnection conn = new SQLiteConnection(cStr))
+                using (SQLiteCommand cmd = new SQLiteCommand())
+                {
+                    cmd.CommandText = sql;
+                    cmd.Connection = conn;
+                    conn.Open();
+                    return Convert.ToInt16(cmd.ExecuteScalar());
+                }
             }
             catch (Exception ex)
             {
@@ -68,12 +70,14 @@ namespace miritec.adapter
         {
             try
             {
-                SQLiteConnection conn = new SQLiteConnection(cStr);
-                SQLiteCommand cmd = new SQLiteCommand();
-                cmd.CommandText = sql;
-                cmd.Connection = conn;
-                conn.Open();
-                return cmd.ExecuteScalar().ToString();
+                using (SQLiteConnection conn = new SQLiteConnection(cStr))
+                using (SQLiteCommand cmd = new SQLiteCommand())
+                {
+                    cmd.CommandText = sql;
+                    cmd.Connection = conn;
+                    conn.Open();
+                    return cmd.ExecuteScalar().ToString();
+                }
             }
             catch (Exception ex)
             {

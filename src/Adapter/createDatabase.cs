@@ -30,8 +30,8 @@ namespace miritec.adapter
             try
             {
                 using (SQLiteConnection conn = new SQLiteConnection(cStr))
+                using (SQLiteCommand cmd = new SQLiteCommand())
                 {
-                    SQLiteCommand cmd = new SQLiteCommand();
                     cmd.CommandText = sql;
                     cmd.Connection = conn;
                     conn.Open();

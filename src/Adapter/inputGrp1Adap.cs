@@ -10,23 +10,25 @@ namespace miritec.adapter
     {
         public int rowControl(string sql)
         {
-            SQLiteConnection conn = new SQLiteConnection(cStr);
-            SQLiteCommand cmd = new SQLiteCommand();
-            cmd.CommandText = sql;
-            cmd.Connection = conn;
-            if (conn.State == ConnectionState.Closed)
+            using (SQLiteConnection conn = new SQLiteConnection(cStr))
+            using (SQLiteCommand cmd = new SQLiteCommand())
             {
-                conn.Open();
-            }
-            int ss = Convert.ToInt16(cmd.ExecuteScalar());
+                cmd.CommandText = sql;
+                cmd.Connection = conn;
+                if (conn.State == ConnectionState.Closed)
+                {
+                    conn.Open();
+                }
+                int ss = Convert.ToInt16(cmd.ExecuteScalar());
 
-            if (ss > 0)
-            {
-                return 1;
-            }
-            else
-            {
-                return 0;
+                if (ss > 0)
+                {
+                    return 1;
+                }
+                else
+                {
+                    return 0;
+                }
             }
         }
 
@@ -37,8 +39,8 @@ namespace miritec.adapter
             if (control == 1)
             {
                 using (SQLiteConnection conn = new SQLiteConnection(cStr))
+                using (SQLiteCommand cmd = new SQLiteCommand())
                 {
-                    SQLiteCommand cmd = new SQLiteCommand();
                     cmd.CommandText = "update inputGrp1 set inputNumber = @inputNumber, triggerType = @triggerType, sendMessage = @sendMessage, mesaj = @mesaj, voiceCall = @voiceCall, phoneNumber = @phoneNumber, cevapBekle = @cevapBekle, cevapTekrarSuresi = @cevapTekrarSuresi, cevapMsg = @cevapMsg where inputNumber = @inputNumber";
                     cmd.Connection = conn;
                     cmd.Parameters.Add(new SQLiteParameter("@inputNumber", inGrp1Dto.inputNumber));
@@ -64,8 +66,8 @@ namespace miritec.adapter
             else if (control == 0)
             {
                 using (SQLiteConnection conn = new SQLiteConnection(cStr))
+                using (SQLiteCommand cmd = new SQLiteCommand())
                 {
-                    SQLiteCommand cmd = new SQLiteCommand();
                     cmd.CommandText = "INSERT INTO inputGrp1 (inputNumber,triggerType,sendMessage,mesaj,voiceCall,phoneNumber,cevapBekle,cevapTekrarSuresi,cevapMsg) VALUES (@inputNumber,@triggerType,@sendMessage,@mesaj,@voiceCall,@phoneNumber,@cevapBekle,@cevapTekrarSuresi,@cevapMsg)";
                     cmd.Connection = conn;
                     cmd.Parameters.Add(new SQLiteParameter("@inputNumber", inGrp1Dto.inputNumber));
@@ -95,23 +97,24 @@ namespace miritec.adapter
         public List<inputGrp1Dto> getInputGrp1() {
             List<inputGrp1Dto> dtoList = new List<inputGrp1Dto>();
 
-            SQLiteDataReader reader = getReader("select * from inputGrp1");
-
-            while (reader.Read())
+            using (SQLiteDataReader reader = getReader("select * from inputGrp1"))
             {
-                inputGrp1Dto dto = new inputGrp1Dto();
-                dto.id = Convert.ToInt16(reader[0]);
-                dto.inputNumber = Convert.ToInt16(reader[1]);
-                dto.triggerType = Convert.ToInt16(reader[2]);
-                dto.sendMessage = Convert.ToInt16(reader[3]);
-                dto.mesaj = reader[4].ToString();
-                dto.voiceCall = Convert.ToInt16(reader[5]);
-                dto.phoneNumber = reader[6].ToString();
-                dto.cevapBekle = Convert.ToInt16(reader[7]);
-                dto.cevapTekrarSuresi = Convert.ToInt16(reader[8]);
-                dto.cevapMsg = reader[9].ToString();
+                while (reader.Read())
+                {
+                    inputGrp1Dto dto = new inputGrp1Dto();
+                    dto.id = Convert.ToInt16(reader[0]);
+                    dto.inputNumber = Convert.ToInt16(reader[1]);
+                    dto.triggerType = Convert.ToInt16(reader[2]);
+                    dto.sendMessage = Convert.ToInt16(reader[3]);
+                    dto.mesaj = reader[4].ToString();
+                    dto.voiceCall = Convert.ToInt16(reader[5]);
+                    dto.phoneNumber = reader[6].ToString();
+                    dto.cevapBekle = Convert.ToInt16(reader[7]);
+                    dto.cevapTekrarSuresi = Convert.ToInt16(reader[8]);
+                    dto.cevapMsg = reader[9].ToString();
 
-                dtoList.Add(dto);
+                    dtoList.Add(dto);
+                }
             }
             return dtoList;
         }

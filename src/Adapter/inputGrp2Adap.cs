@@ -10,23 +10,25 @@ namespace miritec.adapter
     {
         public int rowControl(string sql)
         {
-            SQLiteConnection conn = new SQLiteConnection(cStr);
-            SQLiteCommand cmd = new SQLiteCommand();
-            cmd.CommandText = sql;
-            cmd.Connection = conn;
-            if (conn.State == ConnectionState.Closed)
+            using (SQLiteConnection conn = new SQLiteConnection(cStr))
+            using (SQLiteCommand cmd = new SQLiteCommand())
             {
-                conn.Open();
-            }
-            int ss = Convert.ToInt16(cmd.ExecuteScalar());
+                cmd.CommandText = sql;
+                cmd.Connection = conn;
+                if (conn.State == ConnectionState.Closed)
+                {
+                    conn.Open();
+                }
+                int ss = Convert.ToInt16(cmd.ExecuteScalar());
 
-            if (ss > 0)
-            {
-                return 1;
-            }
-            else
-            {
-                return 0;
+                if (ss > 0)
+                {
+                    return 1;
+                }
+                else
+                {
+                    return 0;
+                }
             }
         }
 
@@ -38,8 +40,8 @@ namespace miritec.adapter
             if (control == 1)
             {
                 using (SQLiteConnection conn = new SQLiteConnection(cStr))
+                using (SQLiteCommand cmd = new SQLiteCommand())
                 {
-                    SQLiteCommand cmd = new SQLiteCommand();
                     cmd.CommandText = "update inputGrp2 set inputNumber = @inputNumber, triggerType = @triggerType, ip = @ip, port = @port, message = @message where inputNumber = @inputNumber";
                     cmd.Connection = conn;
                     cmd.Parameters.Add(new SQLiteParameter("@inputNumber", inGrp2Dto.inputNumber));
@@ -61,8 +63,8 @@ namespace miritec.adapter
             else if (control == 0)
             {
                 using (SQLiteConnection conn = new SQLiteConnection(cStr))
+                using (SQLiteCommand cmd = new SQLiteCommand())
                 {
-                    SQLiteCommand cmd = new SQLiteCommand();
                     cmd.CommandText = "INSERT INTO inputGrp2 (inputNumber,triggerType,ip,port,message) VALUES (@inputNumber,@triggerType,@ip,@port,@message)";
                     cmd.Connection = conn;
                     cmd.Parameters.Add(new SQLiteParameter("@inputNumber", inGrp2Dto.inputNumber));
@@ -88,18 +90,19 @@ namespace miritec.adapter
         {
             List<inputGrp2Dto> dtoList = new List<dto.inputGrp2Dto>();
 
-            SQLiteDataReader reader = getReader("select * from inputGrp2");
-
-            while (reader.Read())
+            using (SQLiteDataReader reader = getReader("select * from inputGrp2"))
             {
-                inputGrp2Dto dto = new inputGrp2Dto();
-                dto.id = Convert.ToInt16(reader[0]);
-                dto.inputNumber = Convert.ToInt16(reader[1]);
-                dto.triggerType = Convert.ToInt16(reader[2]);
-                dto.ip = reader[3].ToString();
-                dto.port = reader[4].ToString();
-                dto.mesaj = reader[5].ToString();
-                dtoList.Add(dto);
+                while (reader.Read())
+                {
+                    inputGrp2Dto dto = new inputGrp2Dto();
+                    dto.id = Convert.ToInt16(reader[0]);
+                    dto.inputNumber = Convert.ToInt16(reader[1]);
+                    dto.triggerType = Convert.ToInt16(reader[2]);
+                    dto.ip = reader[3].ToString();
+                    dto.port = reader[4].ToString();
+                    dto.mesaj = reader[5].ToString();
+                    dtoList.Add(dto);
+                }
             }
             return dtoList;
         }

@@ -11,21 +11,23 @@ namespace miritec.adapter
         {
             try
             {
-                SQLiteConnection conn = new SQLiteConnection(cStr);
-                SQLiteCommand cmd = new SQLiteCommand();
-                cmd.CommandText = sql;
-                cmd.Connection = conn;
-                if (conn.State == ConnectionState.Closed)
+                using (SQLiteConnection conn = new SQLiteConnection(cStr))
+                using (SQLiteCommand cmd = new SQLiteCommand())
                 {
-                    conn.Open();
-                }
-                int ss = Convert.ToInt16(cmd.ExecuteScalar());
+                    cmd.CommandText = sql;
+                    cmd.Connection = conn;
+                    if (conn.State == ConnectionState.Closed)
+                    {
+                        conn.Open();
+                    }
+                    int ss = Convert.ToInt16(cmd.ExecuteScalar());
 
-                if (ss > 0)
-                {
-                    return 1;
+                    if (ss > 0)
+                    {
+                        return 1;
+                    }
+                    return 0;
                 }
-                return 0;
             }
             catch (Exception ex)
             {
@@ -40,17 +42,19 @@ namespace miritec.adapter
             try
             {
                 string sql = string.Format("select value from setting where settingType = {0}", 1);
-                SQLiteConnection conn = new SQLiteConnection(cStr);
-                SQLiteCommand cmd = new SQLiteCommand();
-                cmd.CommandText = sql;
-                cmd.Connection = conn;
-                if (conn.State == ConnectionState.Closed)
+                using (SQLiteConnection conn = new SQLiteConnection(cStr))
+                using (SQLiteCommand cmd = new SQLiteCommand())
                 {
-                    conn.Open();
-                }
-                string ss = cmd.ExecuteScalar().ToString();
+                    cmd.CommandText = sql;
+                    cmd.Connection = conn;
+                    if (conn.State == ConnectionState.Closed)
+                    {
+                        conn.Open();
+                    }
+                    string ss = cmd.ExecuteScalar().ToString();
 
-                return ss;
+                    return ss;
+                }
             }
             catch (Exception ex)
             {
@@ -67,8 +71,8 @@ namespace miritec.adapter
                 if (control == 1)
                 {
                     using (SQLiteConnection conn = new SQLiteConnection(cStr))
+                    using (SQLiteCommand cmd = new SQLiteCommand())
                     {
-                        SQLiteCommand cmd = new SQLiteCommand();
                         cmd.CommandText = "update setting set value = @value where settingType = @settingType";
                         cmd.Connection = conn;
                         cmd.Parameters.Add(new SQLiteParameter("@value", dto.value));
@@ -86,8 +90,8 @@ namespace miritec.adapter
                 else if (control == 0)
                 {
                     using (SQLiteConnection conn = new SQLiteConnection(cStr))
+                    using (SQLiteCommand cmd = new SQLiteCommand())
                     {
-                        SQLiteCommand cmd = new SQLiteCommand();
                         cmd.CommandText = "INSERT INTO setting (value,typeText,settingType) VALUES (@value,@typeText,@settingType)";
                         cmd.Connection = conn;
                         cmd.Parameters.Add(new SQLiteParameter("@value", dto.value));

@@ -10,23 +10,25 @@ namespace miritec.adapter
     {
         public int rowControl(string sql)
         {
-            SQLiteConnection conn = new SQLiteConnection(cStr);
-            SQLiteCommand cmd = new SQLiteCommand();
-            cmd.CommandText = sql;
-            cmd.Connection = conn;
-            if (conn.State == ConnectionState.Closed)
+            using (SQLiteConnection conn = new SQLiteConnection(cStr))
+            using (SQLiteCommand cmd = new SQLiteCommand())
             {
-                conn.Open();
-            }
-            int ss = Convert.ToInt16(cmd.ExecuteScalar());
+                cmd.CommandText = sql;
+                cmd.Connection = conn;
+                if (conn.State == ConnectionState.Closed)
+                {
+                    conn.Open();
+                }
+                int ss = Convert.ToInt16(cmd.ExecuteScalar());
 
-            if (ss > 0)
-            {
-                return 1;
-            }
-            else
-            {
-                return 0;
+                if (ss > 0)
+                {
+                    return 1;
+                }
+                else
+                {
+                    return 0;
+                }
             }
         }
 
@@ -38,8 +40,8 @@ namespace miritec.adapter
             if (control == 1)
             {
                 using (SQLiteConnection conn = new SQLiteConnection(cStr))
+                using (SQLiteCommand cmd = new SQLiteCommand())
                 {
-                    SQLiteCommand cmd = new SQLiteCommand();
                     cmd.CommandText = "update sms set sendOpenRelayMsg = @sendOpenRelayMsg, sendCloseRelayMsg = @sendCloseRelayMsg ,relayName = @relayName, isReceiveMsg = @isReceiveMsg,receiveOpenRelayMsg = @receiveOpenRelayMsg, receiveCloseRelayMsg = @receiveCloseRelayMsg where rType =@rType";
                     cmd.Connection = conn;
                     cmd.Parameters.Add(new SQLiteParameter("@sendOpenRelayMsg", smsDto.sendOpenRelayMsg));
@@ -62,8 +64,8 @@ namespace miritec.adapter
             else if (control == 0)
             {
                 using (SQLiteConnection conn = new SQLiteConnection(cStr))
+                using (SQLiteCommand cmd = new SQLiteCommand())
                 {
-                    SQLiteCommand cmd = new SQLiteCommand();
                     cmd.CommandText = "INSERT INTO sms (sendOpenRelayMsg,sendCloseRelayMsg,relayName,isReceiveMsg,receiveOpenRelayMsg,receiveCloseRelayMsg,rType) VALUES (@sendOpenRelayMsg,@sendCloseRelayMsg,@relayName,@isReceiveMsg,@receiveOpenRelayMsg,@receiveCloseRelayMsg,@rType)";
                     cmd.Connection = conn;
                     cmd.Parameters.Add(new SQLiteParameter("@sendOpenRelayMsg", smsDto.sendOpenRelayMsg));
@@ -91,19 +93,21 @@ namespace miritec.adapter
         public List<smsDto> getSmsTbl()
         {
             List<smsDto> list = new List<smsDto>();
-            SQLiteDataReader reader = getReader("select * from sms");
-            while (reader.Read())
+            using (SQLiteDataReader reader = getReader("select * from sms"))
             {
-                smsDto dto = new smsDto();
-                dto.id = Convert.ToInt16(reader["id"]);
-                dto.sendOpenRelayMsg = reader["sendOpenRelayMsg"].ToString();
-                dto.sendCloseRelayMsg = reader["sendCloseRelayMsg"].ToString();
-                dto.relayName = reader["relayName"].ToString();
-                dto.isReceiveMsg = Convert.ToInt16(reader["isReceiveMsg"]);
-                dto.receiveOpenRelayMsg = reader["receiveOpenRelayMsg"].ToString();
-                dto.receiveCloseRelayMsg = reader["receiveCloseRelayMsg"].ToString();
-                dto.rType = Convert.ToInt16(reader["rType"]);
-                list.Add(dto);
+                while (reader.Read())
+                {
+                    smsDto dto = new smsDto();
+                    dto.id = Convert.ToInt16(reader["id"]);
+                    dto.sendOpenRelayMsg = reader["sendOpenRelayMsg"].ToString();
+                    dto.sendCloseRelayMsg = reader["sendCloseRelayMsg"].ToString();
+                    dto.relayName = reader["relayName"].ToString();
+                    dto.isReceiveMsg = Convert.ToInt16(reader["isReceiveMsg"]);
+                    dto.receiveOpenRelayMsg = reader["receiveOpenRelayMsg"].ToString();
+                    dto.receiveCloseRelayMsg = reader["receiveCloseRelayMsg"].ToString();
+                    dto.rType = Convert.ToInt16(reader["rType"]);
+                    list.Add(dto);
+                }
             }
             return list;
         }

@@ -29,11 +29,11 @@ namespace miritec.utils
             {
                 try
                 {
-                    System.IO.File.Delete("miritec.db");
-                    System.IO.File.Copy(selectedFile, "miritec.db");
+                    System.IO.File.Copy(selectedFile, "miritec.db", true);
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text;
 using miritec;
 using miritec.adapter;
@@ -12,8 +13,9 @@ using Xunit;
 
 namespace miritec.Tests
 {
-    // Each test works in a folder of its own, on a database made by createDatabase.main().
-    public class StoreTests
+    // Each test works in a folder of its own, on a database made by createDatabase.main(),
+    // and leaves no connection open on it.
+    public class StoreTests : IDisposable
     {
         public StoreTests()
         {
@@ -21,6 +23,25 @@ namespace miritec.Tests
             Directory.CreateDirectory(folder);
             Environment.CurrentDirectory = folder;
             new createDatabase().main();
+        }
+
+        public void Dispose()
+        {
+            NoConnectionLeftOpen();
+        }
+
+        static void NoConnectionLeftOpen()
+        {
+            Assert.DoesNotContain(Path.GetFullPath("miritec.db"), Directory.GetFiles("/proc/self/fd").Select(LinkTarget));
+        }
+
+        [DllImport("libc")]
+        static extern int readlink(string path, byte[] buffer, int size);
+
+        static string LinkTarget(string path)
+        {
+            var buffer = new byte[4096];
+            return Encoding.UTF8.GetString(buffer, 0, Math.Max(0, readlink(path, buffer, buffer.Length)));
         }
 
         [Fact]
@@ -81,6 +102,7 @@ namespace miritec.Tests
             adap.saveSetting(new settingDto { value = "5551112233", typeText = "tek mesaj", settingType = 1 });
             adap.saveSetting(new settingDto { value = "9", typeText = "diger", settingType = 2 });
             Assert.Equal("5551112233", adap.getSingleMsgNum());
+            NoConnectionLeftOpen();
 
             adap.saveSetting(new settingDto { value = "5554445566", typeText = "tek mesaj", settingType = 1 });
             Assert.Equal("5554445566", adap.getSingleMsgNum());
@@ -115,6 +137,9 @@ namespace miritec.Tests
             DateTime now = DateTime.Now;
             string copy = Directory.GetFiles(".", "backup\\dorsavik_" + now.Year + "_" + now.Month + "_" + now.Day + "_*.db").Single();
             Assert.Equal(File.ReadAllBytes("miritec.db"), File.ReadAllBytes(copy));
+
+            Assert.ThrowsAny<IOException>(() => new backup().getBackup("missing.db"));
+            Assert.Equal(File.ReadAllBytes(copy), File.ReadAllBytes("miritec.db"));
 
             File.WriteAllText("chosen.db", "secilen");
             new backup().getBackup("chosen.db");
