@@ -112,8 +112,4 @@ namespace miritec.adapter
             return list;
         }
     }
-
-    class SqliteDataReader
-    {
-    }
 }
