@@ -347,12 +347,12 @@ namespace miritec
                 }
                 else
                 {
-                    if (!isInvalidIpAdrr(txtIpMin.Text.Trim()))
+                    if (!isValidIpAddress(txtIpMin.Text.Trim()))
                     {
                         MessageBox.Show("Invalid ip Adress : " + txtIpMin.Text.Trim());
                         return;
                     }
-                    if (!isInvalidIpAdrr(txtIpMax.Text.Trim()))
+                    if (!isValidIpAddress(txtIpMax.Text.Trim()))
                     {
                         MessageBox.Show("Invalid ip Adress : " + txtIpMax.Text.Trim());
                         return;
@@ -461,7 +461,7 @@ namespace miritec
 
         }
 
-        private bool isInvalidIpAdrr(string adr)
+        private bool isValidIpAddress(string adr)
         {
             IPAddress ip;
             bool status = false;
