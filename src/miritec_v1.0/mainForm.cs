@@ -203,8 +203,7 @@ namespace miritec
             try
             {
 
-                Object objData = data;
-                byte[] byData = System.Text.Encoding.ASCII.GetBytes(objData.ToString());
+                byte[] byData = System.Text.Encoding.ASCII.GetBytes(data);
 
                 if (m_clientSocket != null)
                 {
@@ -242,7 +241,7 @@ namespace miritec
                     {
                         if (reader.Read())
                         {
-                            body = reader.Value.ToString();
+                            body = reader.Value;
                         }
                         else
                             body = "";
