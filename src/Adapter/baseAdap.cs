@@ -43,8 +43,7 @@ namespace miritec.adapter
             cmd.Connection = conn;
             conn.Open();
 
-            SQLiteDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-            return reader;
+            return cmd.ExecuteReader(CommandBehavior.CloseConnection);
         }
 
         public int execuete_scaler(string sql)

@@ -47,31 +47,25 @@ namespace miritec.adapter
         }
 
         public int createTestTbl() {
-            int result = createTable("CREATE TABLE xyz (id integer NOT NULL PRIMARY KEY AUTOINCREMENT, nameee  text);");
-            return result;
+            return createTable("CREATE TABLE xyz (id integer NOT NULL PRIMARY KEY AUTOINCREMENT, nameee  text);");
         }
 
         public int createSmsTbl()
         {
-            int result = createTable("CREATE TABLE sms (id INTEGER PRIMARY KEY AUTOINCREMENT,relayName TEXT, sendOpenRelayMsg VARCHAR( 100 ), sendCloseRelayMsg VARCHAR( 100 ), isReceiveMsg INT( 11 ), receiveOpenRelayMsg  VARCHAR( 100 ), receiveCloseRelayMsg VARCHAR( 100 ),rType INT( 11 ) );");
-            return result;
+            return createTable("CREATE TABLE sms (id INTEGER PRIMARY KEY AUTOINCREMENT,relayName TEXT, sendOpenRelayMsg VARCHAR( 100 ), sendCloseRelayMsg VARCHAR( 100 ), isReceiveMsg INT( 11 ), receiveOpenRelayMsg  VARCHAR( 100 ), receiveCloseRelayMsg VARCHAR( 100 ),rType INT( 11 ) );");
         }
         public int createInputGrp1Tbl()
         {
-            int result = createTable("CREATE TABLE inputGrp1(id INTEGER PRIMARY KEY AUTOINCREMENT, inputNumber INT( 11 ), triggerType INT( 11 ), sendMessage INT( 11 ), mesaj VARCHAR( 100 ), voiceCall INT( 11 ), phoneNumber VARCHAR( 30 ), cevapBekle INT, cevapTekrarSuresi INTEGER, cevapMsg VARCHAR( 50 ));");
-            return result;
+            return createTable("CREATE TABLE inputGrp1(id INTEGER PRIMARY KEY AUTOINCREMENT, inputNumber INT( 11 ), triggerType INT( 11 ), sendMessage INT( 11 ), mesaj VARCHAR( 100 ), voiceCall INT( 11 ), phoneNumber VARCHAR( 30 ), cevapBekle INT, cevapTekrarSuresi INTEGER, cevapMsg VARCHAR( 50 ));");
         }
         public int createinputGrp2Tbl()
         {
-            int result = createTable("CREATE TABLE inputGrp2 (id INTEGER PRIMARY KEY AUTOINCREMENT, inputNumber INT( 11 ), triggerType INT( 11 ), ip VARCHAR( 20 ), port VARCHAR( 10 ), message VARCHAR( 100 ));");
-            return result;
+            return createTable("CREATE TABLE inputGrp2 (id INTEGER PRIMARY KEY AUTOINCREMENT, inputNumber INT( 11 ), triggerType INT( 11 ), ip VARCHAR( 20 ), port VARCHAR( 10 ), message VARCHAR( 100 ));");
         }
 
         public int createSettingTbl()
         {
-            int result = createTable("CREATE TABLE setting (id INTEGER PRIMARY KEY AUTOINCREMENT, value VARCHAR( 50 ), typeText VARCHAR, settingType INT);");
-
-            return result;
+            return createTable("CREATE TABLE setting (id INTEGER PRIMARY KEY AUTOINCREMENT, value VARCHAR( 50 ), typeText VARCHAR, settingType INT);");
         }
 
     }

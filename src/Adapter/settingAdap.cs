@@ -51,9 +51,7 @@ namespace miritec.adapter
                     {
                         conn.Open();
                     }
-                    string ss = cmd.ExecuteScalar().ToString();
-
-                    return ss;
+                    return cmd.ExecuteScalar().ToString();
                 }
             }
             catch (Exception ex)

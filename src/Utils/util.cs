@@ -24,8 +24,7 @@ namespace miritec.utils
 
         public int translate() 
         {
-            int result = 1;
-            return result;
+            return 1;
         }
 
         public string getResource(string tr, string en)
