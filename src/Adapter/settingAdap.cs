@@ -20,9 +20,9 @@ namespace miritec.adapter
                     {
                         conn.Open();
                     }
-                    int ss = Convert.ToInt16(cmd.ExecuteScalar());
+                    int count = Convert.ToInt16(cmd.ExecuteScalar());
 
-                    if (ss > 0)
+                    if (count > 0)
                     {
                         return 1;
                     }
