@@ -69,11 +69,11 @@ namespace miritec
                 {
                     SocketWrite(sentStr);
                     m_clientSocket.ReceiveTimeout = 1000;
-                    int bytes2 = m_clientSocket.Receive(bytesReceived);
-                    byte[] rawValidBytes2 = new byte[bytes2];
-                    System.Buffer.BlockCopy(bytesReceived, 0, rawValidBytes2, 0, bytes2);
-                    string responseEle2 = Encoding.UTF8.GetString(rawValidBytes2).Trim();
-                    checkData(responseEle2);
+                    int bytesRead = m_clientSocket.Receive(bytesReceived);
+                    byte[] rawValidBytes = new byte[bytesRead];
+                    System.Buffer.BlockCopy(bytesReceived, 0, rawValidBytes, 0, bytesRead);
+                    string response = Encoding.UTF8.GetString(rawValidBytes).Trim();
+                    checkData(response);
                     socketClose();
                     status = true;
                 }
@@ -153,14 +153,14 @@ namespace miritec
                         if (!IPAddress.TryParse(bodyArr[0], out address) || address.AddressFamily != AddressFamily.InterNetwork)
                             continue;
 
-                        dto.ipList list = new dto.ipList();
-                        list.ip = bodyArr[0];
-                        list.devType = bodyArr[1];
-                        list.versionNum = bodyArr[2];
-                        list.devLink = string.Format("http://{0}/html", address);
+                        dto.ipList device = new dto.ipList();
+                        device.ip = bodyArr[0];
+                        device.devType = bodyArr[1];
+                        device.versionNum = bodyArr[2];
+                        device.devLink = string.Format("http://{0}/html", address);
 
-                        if (!existRecord(list.ip))
-                            ipList.Add(list);
+                        if (!existRecord(device.ip))
+                            ipList.Add(device);
 
                     }
                 }
