@@ -8,11 +8,11 @@ namespace miritec.utils
     class util
     {
         public static string connStr = string.Empty;
-        public static string Connect(string str) 
+        public static string Connect(string name) 
         {
             foreach (ConnectionStringSettings conStr in ConfigurationManager.ConnectionStrings) 
             {
-                if (str.Equals(conStr.Name))
+                if (name.Equals(conStr.Name))
                 {
                     connStr = conStr.ConnectionString;
                     break;
