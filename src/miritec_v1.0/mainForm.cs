@@ -382,8 +382,6 @@ namespace miritec
                     for (int i = minI; i <= maxI; i++)
                     {
                         string ip = string.Format("{0}.{1}.{2}.{3}", minArr[0].Trim(), minArr[1].Trim(), minArr[2].Trim(), i.ToString());
-                        string xmlStr = string.Format("<{0}>{1}</{2}>", "ALIEVE", ip, "ALIEVE");
-
                         Socket serverSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                         IPEndPoint ipEp = new IPEndPoint(IPAddress.Parse(ip), port);
                         string sendMessage = "<ALIVE></ALIVE>";
